@@ -1,0 +1,132 @@
+namespace SecureDecryption
+{
+    using System;
+    using System.Linq;
+    using System.Security.Cryptography;
+    using System.Text;
+    using GUq7D7Y6TiqmeIrDCJE;
+    using QuateLin.Common.Extensions;
+    using QuateLin.Common.Log;
+    using StringResources;
+
+    internal sealed class SecureDecryptor : IDecryptor, IDisposable
+    {
+        private readonly AesManaged aes;
+        private readonly ICryptoTransform decryptor;
+
+        public SecureDecryptor()
+        {
+            this.aes = new AesManaged
+                                   {
+                                       Key = Encoding.UTF8.GetBytes("YOUR_32_BYTE_AES_KEY_PLACEHOLDER"),
+                                       IV = Encoding.UTF8.GetBytes("IV_PLACEHOLDER16")
+                                   };
+
+            this.decryptor = this.aes.CreateDecryptor();
+        }
+
+        public byte[] Decrypt(byte[] encryptedData)
+        {
+            if (encryptedData == null || encryptedData.Length == 0)
+            {
+                return null;
+            }
+
+            try
+            {
+                var base64EncodedBytes = Encoding.UTF8.GetString(encryptedData)
+                                                 .Trim();
+
+                var decryptedString = this.DecryptToString(base64EncodedBytes);
+
+                if (decryptedString.Length < 32)
+                {
+                    LogProvider.Log.Error(
+                        this, string.Format(ResourceStrings.qrALHWsxR7x(36272), decryptedString.Length));
+
+                    return null;
+                }
+
+                var iv = Encoding.UTF8.GetBytes(decryptedString.Substring(0, 32));
+                var keyEncodedDataString = decryptedString.Substring(32).Trim();
+
+                if (keyEncodedDataString.ContainsIgnoreCase("\t"))
+                {
+                    return null;
+                }
+
+                var encodedPadding = keyEncodedDataString.Length % 4;
+
+                if (encodedPadding != 0)
+                {
+                    keyEncodedDataString = keyEncodedDataString.Substring(0,
+                                                                        keyEncodedDataString.Length - encodedPadding);
+                }
+
+                if (string.IsNullOrEmpty(keyEncodedDataString))
+                {
+                    return null;
+                }
+
+                try
+                {
+                    var actualEncryptedData = Convert.FromBase64String(keyEncodedDataString);
+
+                    return iv.Concat(actualEncryptedData)
+                             .ToArray();
+                }
+                catch (FormatException ex)
+                {
+                    var endChars =
+                        keyEncodedDataString.Length > 4
+                            ? keyEncodedDataString.Substring(keyEncodedDataString.Length - 4)
+                            : keyEncodedDataString;
+
+                    LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(36366) + endChars, ex);
+
+                    return null;
+                }
+            }
+            catch (Exception ex)
+            {
+                LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(36416), ex);
+
+                return null;
+            }
+        }
+
+        private string DecryptToString(string base64Encoded)
+        {
+            try
+            {
+                var encryptedBytes = Convert.FromBase64String(base64Encoded);
+
+                string result;
+
+                using (var ms = new System.IO.MemoryStream(encryptedBytes))
+                {
+                    using (var cs = new CryptoStream(ms, this.decryptor, CryptoStreamMode.Read))
+                    using (var reader = new System.IO.StreamReader(cs, Encoding.UTF8))
+                    {
+                        result = reader.ReadToEnd()
+                                       .Replace("\r", string.Empty);
+                    }
+                }
+
+                return result;
+            }
+            catch (Exception)
+            {
+                LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(36472));
+
+                return null;
+            }
+        }
+
+        public void Dispose()
+        {
+            this.decryptor?.Dispose();
+            this.aes?.Dispose();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace StringTable;
+
+/// <summary>
+/// Both values are fixed ids looked up in the shared resource table.
+/// </summary>
+internal class TextResources {
+    public static string GetDefaultTitle() {
+        return StringResources.ResourceStrings.qrALHWsxR7x(22576);
+    }
+    public static string GetClassName() {
+        return StringResources.ResourceStrings.qrALHWsxR7x(22630);
+    }
+}
