@@ -3,7 +3,7 @@ namespace HandHistoryExport
     using System;
     using AOgZZNd60wXgkZT8BLm;
     using Cws67U6R9lAkOoCtInV;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using OverlayUi;
     using QuateLin.Common.Log;
     using StringResources;
@@ -77,7 +77,7 @@ namespace HandHistoryExport
                                                        .TableName
                         };
 
-                this.DocumentCache.R3v1UEcB1ch(eventArgs);
+                this.DocumentCache.SaveDocument(eventArgs);
             }
             catch (Exception ex)
             {

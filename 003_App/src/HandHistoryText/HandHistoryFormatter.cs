@@ -12,7 +12,7 @@ using QuateLin.Common.Exceptions;
 using QuateLin.Common.Wpf.App;
 using QuateLin.Common.Resources;
 using System.Threading;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using QuateLin.Common.Linq;
 using Options;
 

@@ -9,7 +9,7 @@ namespace WindowTitleSync
 
     using HandHistoryText;
 
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     using MjdUgM6jqwCUSmoVSS4;
 
@@ -18,8 +18,6 @@ namespace WindowTitleSync
     using Options;
 
     using OverlayUi;
-
-    using oxMl3Adm2xgPyrg5O4L;
 
     using Prism.Events;
 
@@ -111,7 +109,7 @@ namespace WindowTitleSync
                 xmlDocumentSource.Title = formattedHand;
                 xmlDocumentSource.Key = handHistoryData.QrBLotpXMnH().TableName;
 
-                GetTableService().R3v1UEcB1ch(xmlDocumentSource);
+                GetTableService().SaveDocument(xmlDocumentSource);
             }
             catch (System.Exception ex)
             {
@@ -130,7 +128,7 @@ namespace WindowTitleSync
 
         public virtual void PublishWarning(string resourceKey, IntPtr windowHandle)
         {
-            var settings = ServiceLocator.Current.GetInstance<IDatabaseService>().AO81Ud2aQH0();
+            var settings = ServiceLocator.Current.GetInstance<IDatabaseService>().GetSettings();
 
             // When no settings are stored, warnings are shown.
             if (settings != null && settings.DisableWarnings)
@@ -149,7 +147,7 @@ namespace WindowTitleSync
                 // is being closed.
                 UnhookAll();
                 // Overlays are WPF windows, so they are closed on the dispatcher thread.
-                System.Windows.Application.Current.Dispatcher.Invoke(() => trackedWindows.Values.ForEach(_ => _.DwFommupNb()));
+                System.Windows.Application.Current.Dispatcher.Invoke(() => trackedWindows.Values.ForEach(_ => _.Destroy()));
 
                 trackedWindows.Clear();
             }
@@ -169,7 +167,7 @@ namespace WindowTitleSync
                     window = CreateTableWindow();
 
                     // need to run the code if not the main UI thread
-                    System.Windows.Application.Current.Dispatcher.Invoke(() => window.jMKousW6hk(windowHandle, title));
+                    System.Windows.Application.Current.Dispatcher.Invoke(() => window.Create(windowHandle, title));
 
                     // Added only after the overlay is set up. If setup throws, the handle stays
                     // untracked and the next hand retries; the hooks already set are not
@@ -285,7 +283,7 @@ namespace WindowTitleSync
                         {
                             try
                             {
-                                window.DwFommupNb();
+                                window.Destroy();
                             }
                             catch (System.Exception ex)
                             {
@@ -364,7 +362,7 @@ namespace WindowTitleSync
             {
                 if (trackedWindows.TryGetValue(windowHandle, out var window))
                 {
-                    System.Windows.Application.Current.Dispatcher.Invoke(() => window.DwFommupNb());
+                    System.Windows.Application.Current.Dispatcher.Invoke(() => window.Destroy());
 
                     trackedWindows.Remove(windowHandle);
 

@@ -5,12 +5,13 @@ namespace QuateLin.ViewModels
     using Common.Resources;
     using Common.Wpf.Mvvm;
     using Entities;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Options;
     using Prism.Interactivity.InteractionRequest;
     using ReactiveUI;
     using Settings;
     using System;
+    using System.Reactive;
     using System.Windows.Forms;
 
     public class DBSelectionViewModel : PopupWindowViewModel, IDBSelectionViewModel
@@ -21,7 +22,7 @@ namespace QuateLin.ViewModels
 
         public InteractionRequest<INotification> NotificationRequest { get; private set; }
 
-        public ReactiveCommand SelectCommand { get; private set; }
+        public ReactiveCommand<DatabaseType, Unit> SelectCommand { get; private set; }
 
         public DBSelectionViewModel()
         {

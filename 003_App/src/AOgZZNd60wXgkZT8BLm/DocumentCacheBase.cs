@@ -1,0 +1,9 @@
+namespace AOgZZNd60wXgkZT8BLm
+{
+    using XmlDocumentModels;
+
+    internal interface DocumentCacheBase
+    {
+        void SaveDocument(XmlDocumentSource source);
+    }
+}

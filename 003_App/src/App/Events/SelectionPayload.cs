@@ -1,0 +1,9 @@
+namespace App.Events
+{
+    /// <summary>
+    /// What SelectionChangedEvent carries.
+    /// </summary>
+    internal class SelectionPayload
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace App.Notifications
+{
+    /// <summary>
+    /// What StatusChangedEvent carries.
+    /// </summary>
+    internal class StatusPayload
+    {
+    }
+}

@@ -1,0 +1,31 @@
+namespace Cws67U6R9lAkOoCtInV
+{
+    using System;
+    using HandHistories.Objects.Hand;
+
+    /// <summary>
+    /// An imported hand and the window handle of its table.
+    /// </summary>
+    internal class HandHistoryData
+    {
+        private readonly HandHistory handHistory;
+
+        private readonly IntPtr windowHandle;
+
+        public HandHistoryData(HandHistory handHistory, IntPtr windowHandle)
+        {
+            this.handHistory = handHistory;
+            this.windowHandle = windowHandle;
+        }
+
+        public HandHistory QrBLotpXMnH()
+        {
+            return handHistory;
+        }
+
+        public IntPtr xUWLoCmUfdp()
+        {
+            return windowHandle;
+        }
+    }
+}

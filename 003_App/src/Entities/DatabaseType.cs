@@ -1,0 +1,8 @@
+namespace Entities
+{
+    public enum DatabaseType
+    {
+        PT4,
+        HM2
+    }
+}

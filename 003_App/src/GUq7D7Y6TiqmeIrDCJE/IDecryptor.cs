@@ -1,0 +1,7 @@
+namespace GUq7D7Y6TiqmeIrDCJE
+{
+    internal interface IDecryptor
+    {
+        byte[] Decrypt(byte[] encryptedData);
+    }
+}

@@ -1,0 +1,19 @@
+namespace MjdUgM6jqwCUSmoVSS4
+{
+    using System;
+    using Cws67U6R9lAkOoCtInV;
+
+    /// <summary>
+    /// Takes imported hands to their tables' overlays.
+    /// </summary>
+    internal interface HandHistoryImporterBase
+    {
+        void Import(HandHistoryData handHistoryData);
+
+        void PublishWarning(string resourceKey, IntPtr windowHandle);
+
+        void RemoveWindows(IntPtr[] windowHandles);
+
+        void ReleaseAll();
+    }
+}

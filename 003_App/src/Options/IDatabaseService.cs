@@ -1,0 +1,11 @@
+namespace Options
+{
+    using Settings;
+
+    internal interface IDatabaseService
+    {
+        SettingsModel GetSettings();
+
+        void SaveSettings(SettingsModel settings);
+    }
+}

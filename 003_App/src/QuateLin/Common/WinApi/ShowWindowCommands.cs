@@ -1,0 +1,7 @@
+namespace QuateLin.Common.WinApi
+{
+    internal enum ShowWindowCommands
+    {
+        Show = 5
+    }
+}

@@ -1,0 +1,9 @@
+namespace QuateLin.ViewModels
+{
+    /// <summary>
+    /// The view model of the database choice dialog.
+    /// </summary>
+    public interface IDBSelectionViewModel
+    {
+    }
+}
