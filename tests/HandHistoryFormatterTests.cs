@@ -30,7 +30,8 @@ public class HandHistoryFormatterTests
             "BB: calls $4",
             "*** FLOP *** [2c 7d 9h]",
             "HERO: bets $6",
-            "BB: calls $6",
+            "BB: raises $12 to $18",
+            "HERO: calls $12",
             "*** TURN *** [2c 7d 9h] [Js]",
             "HERO: checks",
             "BB: checks",
@@ -40,11 +41,11 @@ public class HandHistoryFormatterTests
             "*** SHOW DOWN ***",
             "HERO: shows [Ah Kd]",
             "BB: shows [Qs Qc]",
-            "HERO collected $43 from pot",
+            "HERO collected $67 from pot",
             "*** SUMMARY ***",
-            "Total pot $44 | Rake $1",
+            "Total pot $68 | Rake $1",
             "Seat 1: BTN (button) folded before Flop (didn't bet)",
-            "Seat 2: HERO (small blind) showed [Ah Kd] and won ($43)",
+            "Seat 2: HERO (small blind) showed [Ah Kd] and won ($67)",
             "Seat 3: BB (big blind) showed [Qs Qc] and lost",
             "");
 
@@ -63,7 +64,7 @@ public class HandHistoryFormatterTests
         Assert.Equal("Table '77 1' 6-max Seat #1 is the button", lines[1]);
         Assert.Equal("Seat 1: BTN (100 in chips)", lines[2]);
         Assert.Contains("HERO: raises 4 to 6", lines);
-        Assert.Contains("Total pot 44 | Rake 1", lines);
+        Assert.Contains("Total pot 68 | Rake 1", lines);
     }
 
     [Fact]
@@ -75,10 +76,10 @@ public class HandHistoryFormatterTests
 
         var lines = Lines(Format(hand));
 
-        Assert.Equal("*** TURN *** [2c 7d 9h] [Js]", lines[15]);
-        Assert.Equal("*** RIVER *** [2c 7d 9h] [Js] [3s]", lines[16]);
-        Assert.Equal("*** SHOW DOWN ***", lines[17]);
-        Assert.Contains("Total pot $44 | Rake $0", lines);
+        Assert.Equal("*** TURN *** [2c 7d 9h] [Js]", lines[16]);
+        Assert.Equal("*** RIVER *** [2c 7d 9h] [Js] [3s]", lines[17]);
+        Assert.Equal("*** SHOW DOWN ***", lines[18]);
+        Assert.Contains("Total pot $68 | Rake $0", lines);
     }
 
     [Fact]
@@ -101,7 +102,7 @@ public class HandHistoryFormatterTests
     public void AllInIsWrittenAsItsSourceActionAndALoneRemainingPlayerDoesNotShow()
     {
         var hand = Hands.Cash();
-        hand.HandActions.RemoveRange(5, 6);
+        hand.HandActions.RemoveRange(5, 7);
         hand.HandActions.Add(new AllInAction("hero", 194, Street.Flop, HandActionType.BET));
         hand.HandActions.Add(Hands.Action("bb", HandActionType.FOLD, 0, Street.Flop));
         hand.HandActions.Add(Hands.Action("hero", HandActionType.UNCALLED_BET, 194, Street.Flop));
@@ -111,7 +112,7 @@ public class HandHistoryFormatterTests
         Assert.Contains("HERO: bets $194 and is all-in", lines);
         Assert.Contains("Uncalled bet ($194) returned to HERO", lines);
         Assert.Contains("HERO: doesn't show hand", lines);
-        Assert.Contains("Seat 2: HERO (small blind) collected ($43)", lines);
+        Assert.Contains("Seat 2: HERO (small blind) collected ($67)", lines);
         Assert.Contains("Seat 3: BB (big blind) folded on the Flop", lines);
     }
 

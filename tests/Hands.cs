@@ -11,8 +11,8 @@ using HandHistories.Objects.Players;
 internal static class Hands
 {
     /// <summary>
-    /// Cash 1/2 at "Alpha": BTN folds, HERO (small blind) raises, BB calls; bets on the flop and
-    /// river, HERO wins at showdown.
+    /// Cash 1/2 at "Alpha": BTN folds, HERO (small blind) raises, BB calls; BB raises HERO's flop
+    /// bet, HERO bets the river and wins at showdown.
     /// </summary>
     public static HandHistory Cash()
     {
@@ -34,13 +34,13 @@ internal static class Hands
             {
                 Action("hero", HandActionType.SMALL_BLIND, 1), Action("bb", HandActionType.BIG_BLIND, 2),
                 Action("btn", HandActionType.FOLD, 0), Action("hero", HandActionType.RAISE, 5), Action("bb", HandActionType.CALL, 4),
-                Action("hero", HandActionType.BET, 6, Street.Flop), Action("bb", HandActionType.CALL, 6, Street.Flop),
+                Action("hero", HandActionType.BET, 6, Street.Flop), Action("bb", HandActionType.RAISE, 18, Street.Flop), Action("hero", HandActionType.CALL, 12, Street.Flop),
                 Action("hero", HandActionType.CHECK, 0, Street.Turn), Action("bb", HandActionType.CHECK, 0, Street.Turn),
                 Action("hero", HandActionType.BET, 10, Street.River), Action("bb", HandActionType.CALL, 10, Street.River)
             },
-            WinningActions = { Action("hero", HandActionType.CALL, 43, Street.Summary) },
+            WinningActions = { Action("hero", HandActionType.CALL, 67, Street.Summary) },
             CommunityCards = new BoardCards(new Card("2c"), new Card("7d"), new Card("9h"), new Card("Js"), new Card("3s")),
-            TotalPot = 44,
+            TotalPot = 68,
             Rake = 1
         };
     }
@@ -53,7 +53,7 @@ internal static class Hands
             PlayerName = name,
             PlayerNick = name.ToUpperInvariant(),
             StartingStack = stack,
-            Win = name == "hero" ? 43 : 0,
+            Win = name == "hero" ? 67 : 0,
             HoleCards = cards.Length == 0 ? null : new HoleCards(Array.ConvertAll(cards, c => new Card(c)))
         };
     }
