@@ -110,6 +110,26 @@ public class DatabaseChoiceTests
     }
 
     [Fact]
+    public void AFailedInstallIsNeitherSavedNorClosed()
+    {
+        services.Register<HookBase>(() => new FailingHook(), "PT4");
+        SaveDatabase(DatabaseType.HM2);
+
+        Assert.Null(Choose(DatabaseType.PT4, DialogResult.OK));
+
+        Assert.Empty(asked);
+        Assert.Equal(DatabaseType.HM2, Saved.Database);
+        Assert.False(closed);
+    }
+
+    private class FailingHook : HookBase
+    {
+        public override bool Validate(CheckContext context) => true;
+
+        public override void Install() => throw new InvalidOperationException("no access");
+    }
+
+    [Fact]
     public void PublishWarningSendsTheTextAndHandleUnlessWarningsAreDisabled()
     {
         var received = new List<RefreshPayload>();

@@ -16,7 +16,7 @@ public class HandHistoryFormatterTests
     public void CashHandIsWrittenAsPokerStarsText()
     {
         var expected = string.Join(Environment.NewLine,
-            "PokerStars Hand #1001:  Hold'em No Limit ($1/$2 USD) - 2026/01/02 03:04:05 ET",
+            "PokerStars Hand #1001:  Hold'em No Limit ($1/$2 USD) - 2026/01/01 22:04:05 ET",
             "Table 'Alpha' 6-max Seat #1 is the button",
             "Seat 1: BTN ($100 in chips)",
             "Seat 2: HERO ($200 in chips)",
@@ -53,18 +53,20 @@ public class HandHistoryFormatterTests
     }
 
     [Fact]
-    public void TournamentHandHasItsHeaderAndNoMoneySign()
+    public void TournamentHandHasItsHeaderAndNoMoneySignAndACashHandAfterItKeepsTheSign()
     {
         var hand = Hands.Cash();
         hand.GameDescription.Tournament = new Tournament { TournamentId = "77", TournamentName = "Sunday", BuyIn = new BuyIn { PrizePoolValue = 10, Rake = 1 } };
+        var formatter = new HandHistoryFormatter(false);
 
-        var lines = Lines(Format(hand));
+        var lines = Lines(formatter.FormatHand(hand));
 
-        Assert.Equal("PokerStars Hand #1001: Tournament #77, $10+$1 USD Hold'em No Limit - Level I (1/2) - 2026/01/02 03:04:05 ET", lines[0]);
+        Assert.Equal("PokerStars Hand #1001: Tournament #77, $10+$1 USD Hold'em No Limit - Level I (1/2) - 2026/01/01 22:04:05 ET", lines[0]);
         Assert.Equal("Table '77 1' 6-max Seat #1 is the button", lines[1]);
         Assert.Equal("Seat 1: BTN (100 in chips)", lines[2]);
         Assert.Contains("HERO: raises 4 to 6", lines);
         Assert.Contains("Total pot 68 | Rake 1", lines);
+        Assert.Contains("Seat 1: BTN ($100 in chips)", Lines(formatter.FormatHand(Hands.Cash())));
     }
 
     [Fact]

@@ -26,6 +26,8 @@ namespace HandHistoryText
     {
         private readonly bool _UsePlayerNames;
 
+        private static readonly TimeZoneInfo EasternTime = TimeZoneInfo.GetSystemTimeZones().First(z => z.Id == "Eastern Standard Time" || z.Id == "America/New_York");
+
         private string _MoneySign = "$";
         private HandHistory _HandHistory;
 
@@ -79,7 +81,7 @@ namespace HandHistoryText
                             GetGameTypeName(handHistory.GameDescription.GameType), 
                             handHistory.GameDescription.Limit.SmallBlind,
                             handHistory.GameDescription.Limit.BigBlind,
-                            handHistory.DateOfHandUtc.ToString("yyyy/MM/dd HH:mm:ss \"ET\"")));
+                            TimeZoneInfo.ConvertTimeFromUtc(handHistory.DateOfHandUtc, EasternTime).ToString("yyyy/MM/dd HH:mm:ss \"ET\"")));
 
                     handHistoryTextRepresentation.AppendLine(
                         string.Format(
@@ -90,6 +92,8 @@ namespace HandHistoryText
                 }
                 else
                 {
+                    this._MoneySign = "$";
+
                     handHistoryTextRepresentation.AppendLine(
                         string.Format(
                             Res.HH_PokerStars_NormalGameHand,
@@ -97,7 +101,7 @@ namespace HandHistoryText
                             GetGameTypeName(handHistory.GameDescription.GameType),
                             handHistory.GameDescription.Limit.SmallBlind,
                             handHistory.GameDescription.Limit.BigBlind,
-                            handHistory.DateOfHandUtc.ToString("yyyy/MM/dd HH:mm:ss \"ET\"")));
+                            TimeZoneInfo.ConvertTimeFromUtc(handHistory.DateOfHandUtc, EasternTime).ToString("yyyy/MM/dd HH:mm:ss \"ET\"")));
 
                     handHistoryTextRepresentation.AppendLine(
                         string.Format(

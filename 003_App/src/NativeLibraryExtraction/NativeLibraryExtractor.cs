@@ -149,13 +149,13 @@ namespace NativeLibraryExtraction
         static NativeLibraryExtractor()
         {
             SyncRoot = new object();
-            // Primary chooses between two builds by operating system bitness, not by process
-            // bitness. Either way it is stored under the same key.
+            // Primary chooses between two builds by process bitness, so a 32-bit process on a
+            // 64-bit system gets the 32-bit build. Either way it is stored under the same key.
             Libraries = new Dictionary<Platform, NativeLibraryInfo>
             {
                 {
                     Platform.Primary,
-                    Environment.Is64BitOperatingSystem ? new NativeLibraryInfo(Platform.Primary, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$nQi4BvW2t6B/jrZ07hRoGaP47qntMuQLpDsdqexzr2k7g9tLH7hW788Gc4wME8aWcGDV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$rlRAHUpYsg4qyt4j/uNRqBrrF6GkaW2Zm+Avbo2uaq0=#", "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$Ue+k6QqqjEIMsy8PJlhLs5X4GBdaZEpuLm1Q/lVcu04V9I3kHCXwgjA4sY0gRPJlNIovJyTkSICm579Y4Blb3Q==#") : new NativeLibraryInfo(Platform.Primary, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$nQi4BvW2t6B/jrZ07hRoGaP47qntMuQLpDsdqexzr2k7g9tLH7hW788Gc4wME8aWcGDV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$1BVQenKnpgZ7KPYHyI1JU1Ovn9bGmUR0ru2Dc+m+BUEk#", "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$z2gKMzfXKlE8qT2cve+jAN+WqJ8gpmMmOXfGk/Z+jbZzUqmgb0nQlELGS9QIApApQ+NXvAAFSu4szKgMd/g==#")
+                    Environment.Is64BitProcess ? new NativeLibraryInfo(Platform.Primary, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$nQi4BvW2t6B/jrZ07hRoGaP47qntMuQLpDsdqexzr2k7g9tLH7hW788Gc4wME8aWcGDV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$rlRAHUpYsg4qyt4j/uNRqBrrF6GkaW2Zm+Avbo2uaq0=#", "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$Ue+k6QqqjEIMsy8PJlhLs5X4GBdaZEpuLm1Q/lVcu04V9I3kHCXwgjA4sY0gRPJlNIovJyTkSICm579Y4Blb3Q==#") : new NativeLibraryInfo(Platform.Primary, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$nQi4BvW2t6B/jrZ07hRoGaP47qntMuQLpDsdqexzr2k7g9tLH7hW788Gc4wME8aWcGDV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$1BVQenKnpgZ7KPYHyI1JU1Ovn9bGmUR0ru2Dc+m+BUEk#", "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$z2gKMzfXKlE8qT2cve+jAN+WqJ8gpmMmOXfGk/Z+jbZzUqmgb0nQlELGS9QIApApQ+NXvAAFSu4szKgMd/g==#")
                 },
                 {
                     Platform.Secondary,

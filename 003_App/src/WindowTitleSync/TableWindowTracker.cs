@@ -40,7 +40,9 @@ namespace WindowTitleSync
         protected readonly IEventAggregator eventAggregator;
 
         /// <summary>
-        /// Static because the static hook callbacks must look up overlays by window handle.
+        /// Static because the static hook callbacks must look up overlays by window handle. Locked
+        /// on each use, because hands are imported on other threads while the hooks call on the UI
+        /// thread.
         /// </summary>
         protected static readonly Dictionary<IntPtr, OverlayController> trackedWindows = new Dictionary<IntPtr, OverlayController>();
 
@@ -147,9 +149,9 @@ namespace WindowTitleSync
                 // is being closed.
                 UnhookAll();
                 // Overlays are WPF windows, so they are closed on the dispatcher thread.
-                System.Windows.Application.Current.Dispatcher.Invoke(() => trackedWindows.Values.ForEach(_ => _.Destroy()));
+                System.Windows.Application.Current.Dispatcher.Invoke(() => { lock (trackedWindows) { trackedWindows.Values.ForEach(_ => _.Destroy()); } });
 
-                trackedWindows.Clear();
+                lock (trackedWindows) { trackedWindows.Clear(); }
             }
             catch (System.Exception ex)
             {
@@ -159,7 +161,7 @@ namespace WindowTitleSync
 
         protected virtual void UpdateWindowTitle(IntPtr windowHandle, string title)
         {
-            if (!trackedWindows.TryGetValue(windowHandle, out var window))
+            if (!TryGetTrackedWindow(windowHandle, out var window))
             {
                 try
                 {
@@ -172,7 +174,7 @@ namespace WindowTitleSync
                     // Added only after the overlay is set up. If setup throws, the handle stays
                     // untracked and the next hand retries; the hooks already set are not
                     // duplicated because of the ContainsKey checks.
-                    trackedWindows.Add(windowHandle, window);
+                    lock (trackedWindows) { trackedWindows.Add(windowHandle, window); }
 
                     LogProvider.Log.Info(this, $"Resized window: {title} -{windowHandle}");
                 }
@@ -253,7 +255,7 @@ namespace WindowTitleSync
             {
                 return;
             }
-            if (trackedWindows.TryGetValue(windowHandle, out var window))
+            if (TryGetTrackedWindow(windowHandle, out var window))
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(
                     () =>
@@ -276,7 +278,7 @@ namespace WindowTitleSync
             {
                 return;
             }
-            if (trackedWindows.TryGetValue(windowHandle, out var window))
+            if (TryGetTrackedWindow(windowHandle, out var window))
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(
                     () =>
@@ -292,9 +294,17 @@ namespace WindowTitleSync
                         });
 
                 // Invoke is synchronous, so the overlay is closed before its entry is removed.
-                trackedWindows.Remove(windowHandle);
+                lock (trackedWindows) { trackedWindows.Remove(windowHandle); }
 
                 LogProvider.Log.Info(typeof(TableWindowTracker), $"Hiding Window {window.Title} {windowHandle}");
+            }
+        }
+
+        private static bool TryGetTrackedWindow(IntPtr windowHandle, out OverlayController window)
+        {
+            lock (trackedWindows)
+            {
+                return trackedWindows.TryGetValue(windowHandle, out window);
             }
         }
 
@@ -352,6 +362,8 @@ namespace WindowTitleSync
         {
             locationChangeHooks.Values.ForEach(_ => WinApi.UnhookWinEvent(_));
             destroyHooks.Values.ForEach(_ => WinApi.UnhookWinEvent(_));
+            locationChangeHooks.Clear();
+            destroyHooks.Clear();
         }
 
         private void RemoveWindow(IntPtr windowHandle)
@@ -360,11 +372,11 @@ namespace WindowTitleSync
             // goes on with the rest.
             try
             {
-                if (trackedWindows.TryGetValue(windowHandle, out var window))
+                if (TryGetTrackedWindow(windowHandle, out var window))
                 {
                     System.Windows.Application.Current.Dispatcher.Invoke(() => window.Destroy());
 
-                    trackedWindows.Remove(windowHandle);
+                    lock (trackedWindows) { trackedWindows.Remove(windowHandle); }
 
                     LogProvider.Log.Info(this, $"Closed window {window.Title} {windowHandle}");
                 }

@@ -103,9 +103,10 @@ namespace XmlCacheService
         /// </summary>
         private XmlDocument LoadDocument(string path)
         {
-            if (this.documents.ContainsKey(path))
+            XmlDocument cached;
+            if (this.documents.TryGetValue(path, out cached))
             {
-                return this.documents[path];
+                return cached;
             }
             if (File.Exists(path))
             {

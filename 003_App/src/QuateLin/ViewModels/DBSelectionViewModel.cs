@@ -85,6 +85,7 @@ namespace QuateLin.ViewModels
             catch (Exception ex) 
             {
                 LogProvider.Log.Error(this, $"Error installing database: {type}", ex);
+                return;
             }
 
             _settings.Database = type;
