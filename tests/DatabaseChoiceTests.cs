@@ -7,7 +7,7 @@ using App;
 using App.Updates;
 using CommonServiceLocator;
 using Entities;
-using MjdUgM6jqwCUSmoVSS4;
+using HandHistoryImport;
 using Options;
 using Prism.Events;
 using QuateLin.Common;

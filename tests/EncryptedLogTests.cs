@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using App;
-using fPvtroYk2hcgCarijK4;
+using LogSettings;
 using LogEncryption;
 using QuateLin.Common.Log;
 using Xunit;

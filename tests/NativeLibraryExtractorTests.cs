@@ -1,5 +1,5 @@
 using System.IO;
-using gwe0kkd8gEDDe9lpO97;
+using Platforms;
 using NativeLibraryExtraction;
 using Xunit;
 

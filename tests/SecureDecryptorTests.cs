@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using App;
-using GUq7D7Y6TiqmeIrDCJE;
+using Decryption;
 using Xunit;
 
 public class SecureDecryptorTests

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using App;
-using AOgZZNd60wXgkZT8BLm;
+using DocumentCaching;
 using HandHistories.Converters;
 using HandHistoryText;
-using omZSFIYRkynTFiA3PGc;
+using TableStorage;
 using XmlDocumentModels;
 using Xunit;
 

@@ -1,8 +1,8 @@
 namespace HandHistoryExport
 {
     using System;
-    using AOgZZNd60wXgkZT8BLm;
-    using Cws67U6R9lAkOoCtInV;
+    using DocumentCaching;
+    using HandHistoryModels;
     using CommonServiceLocator;
     using OverlayUi;
     using QuateLin.Common.Log;

@@ -6,8 +6,8 @@ namespace LogEncryption
     using System.Linq;
     using System.Security.Cryptography;
     using System.Text;
-    using fPvtroYk2hcgCarijK4;
-    using H3ARbqYqtK0DxCEQ8sJ;
+    using LogSettings;
+    using Logging;
     using QuateLin.Common.Log;
     using StringResources;
 

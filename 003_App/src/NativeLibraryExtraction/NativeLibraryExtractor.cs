@@ -1,9 +1,9 @@
 #pragma warning disable CS1591, CS0612, CS3021
 namespace NativeLibraryExtraction
 {
-    using gwe0kkd8gEDDe9lpO97;
+    using Platforms;
     using NativeLibraryModels;
-    using kfep9fdaXacgaDkLm2u;
+    using LibraryExtraction;
     using QuateLin.Common.Exceptions;
     using QuateLin.Common.Log;
     using QuateLin.Common.Resources;

@@ -1,7 +1,7 @@
 #pragma warning disable CS1591, CS0612, CS3021
 namespace NativeLibraryModels
 {
-    using gwe0kkd8gEDDe9lpO97;
+    using Platforms;
 
     /// <summary>
     /// Describes one embedded native library: its file name in the temp folder, the resource it is

@@ -4,7 +4,7 @@ namespace SecureDecryption
     using System.Linq;
     using System.Security.Cryptography;
     using System.Text;
-    using GUq7D7Y6TiqmeIrDCJE;
+    using Decryption;
     using QuateLin.Common.Extensions;
     using QuateLin.Common.Log;
     using StringResources;

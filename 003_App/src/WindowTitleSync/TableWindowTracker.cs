@@ -5,15 +5,15 @@ namespace WindowTitleSync
 
     using App.Updates;
 
-    using Cws67U6R9lAkOoCtInV;
+    using HandHistoryModels;
 
     using HandHistoryText;
 
     using CommonServiceLocator;
 
-    using MjdUgM6jqwCUSmoVSS4;
+    using HandHistoryImport;
 
-    using omZSFIYRkynTFiA3PGc;
+    using TableStorage;
 
     using Options;
 

@@ -1,7 +1,7 @@
 #pragma warning disable CS1591, CS0612, CS3021
 namespace XmlCacheService
 {
-    using AOgZZNd60wXgkZT8BLm;
+    using DocumentCaching;
     using QuateLin.Common.Log;
     using System;
     using System.Collections.Concurrent;

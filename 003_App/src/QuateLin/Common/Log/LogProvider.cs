@@ -2,7 +2,7 @@ namespace QuateLin.Common.Log
 {
     using System;
     using System.Globalization;
-    using H3ARbqYqtK0DxCEQ8sJ;
+    using Logging;
 
     /// <summary>
     /// Hands each entry to the installed writer. Nothing is written before a writer is installed,

@@ -1,4 +1,4 @@
-namespace gwe0kkd8gEDDe9lpO97
+namespace Platforms
 {
     /// <summary>
     /// One embedded native library each.

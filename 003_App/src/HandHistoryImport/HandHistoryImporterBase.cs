@@ -1,7 +1,7 @@
-namespace MjdUgM6jqwCUSmoVSS4
+namespace HandHistoryImport
 {
     using System;
-    using Cws67U6R9lAkOoCtInV;
+    using HandHistoryModels;
 
     /// <summary>
     /// Takes imported hands to their tables' overlays.

@@ -1,7 +1,7 @@
-namespace omZSFIYRkynTFiA3PGc
+namespace TableStorage
 {
     using System.IO;
-    using AOgZZNd60wXgkZT8BLm;
+    using DocumentCaching;
     using XmlDocumentModels;
 
     /// <summary>

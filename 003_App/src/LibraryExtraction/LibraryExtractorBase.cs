@@ -1,6 +1,6 @@
-namespace kfep9fdaXacgaDkLm2u
+namespace LibraryExtraction
 {
-    using gwe0kkd8gEDDe9lpO97;
+    using Platforms;
 
     internal interface LibraryExtractorBase
     {

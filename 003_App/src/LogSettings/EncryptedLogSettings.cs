@@ -1,4 +1,4 @@
-namespace fPvtroYk2hcgCarijK4
+namespace LogSettings
 {
     internal class EncryptedLogSettings
     {

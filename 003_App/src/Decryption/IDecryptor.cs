@@ -1,4 +1,4 @@
-namespace GUq7D7Y6TiqmeIrDCJE
+namespace Decryption
 {
     internal interface IDecryptor
     {

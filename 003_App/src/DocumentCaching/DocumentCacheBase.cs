@@ -1,4 +1,4 @@
-namespace AOgZZNd60wXgkZT8BLm
+namespace DocumentCaching
 {
     using XmlDocumentModels;
 

@@ -1,4 +1,4 @@
-namespace Cws67U6R9lAkOoCtInV
+namespace HandHistoryModels
 {
     using System;
     using HandHistories.Objects.Hand;

@@ -1,4 +1,4 @@
-namespace H3ARbqYqtK0DxCEQ8sJ
+namespace Logging
 {
     /// <summary>
     /// Where LogProvider hands each formatted entry.
