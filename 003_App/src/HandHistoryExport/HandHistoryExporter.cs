@@ -21,31 +21,31 @@ namespace HandHistoryExport
         protected override string BuildWindowTitle(HandHistoryData handHistoryData)
         {
             var blinds =
-                handHistoryData.QrBLotpXMnH()
+                handHistoryData.GetHandHistory()
                                .GameDescription !=
                 null &&
-                handHistoryData.QrBLotpXMnH()
+                handHistoryData.GetHandHistory()
                                .GameDescription.Limit !=
                 null
                     ? string.Format(ResourceStrings.qrALHWsxR7x(36054),
-                                    handHistoryData.QrBLotpXMnH()
+                                    handHistoryData.GetHandHistory()
                                                    .GameDescription.Limit.SmallBlind,
-                                    handHistoryData.QrBLotpXMnH()
+                                    handHistoryData.GetHandHistory()
                                                    .GameDescription.Limit.BigBlind)
                     : ResourceStrings.qrALHWsxR7x(36040);
 
-            return handHistoryData.QrBLotpXMnH()
+            return handHistoryData.GetHandHistory()
                                   .GameDescription !=
                    null &&
-                   handHistoryData.QrBLotpXMnH()
+                   handHistoryData.GetHandHistory()
                                   .GameDescription.IsTournament
                        ? string.Format(ResourceStrings.qrALHWsxR7x(36124),
-                             handHistoryData.QrBLotpXMnH()
+                             handHistoryData.GetHandHistory()
                                             .TableName,
-                             handHistoryData.xUWLoCmUfdp(),
+                             handHistoryData.GetWindowHandle(),
                              blinds.Replace(ResourceStrings.qrALHWsxR7x(1164),
                                                string.Empty))
-                       : handHistoryData.QrBLotpXMnH()
+                       : handHistoryData.GetHandHistory()
                                         .TableName +
                          " - " +
                          blinds + ResourceStrings.qrALHWsxR7x(36086);
@@ -55,25 +55,25 @@ namespace HandHistoryExport
         {
             try
             {
-                handHistoryData.QrBLotpXMnH()
-                               .TableName = this.SanitizeTableName(handHistoryData.QrBLotpXMnH()
+                handHistoryData.GetHandHistory()
+                               .TableName = this.SanitizeTableName(handHistoryData.GetHandHistory()
                                                                             .TableName);
 
                 var fileName = this.BuildWindowTitle(handHistoryData);
-                this.UpdateWindowTitle(handHistoryData.xUWLoCmUfdp(),
+                this.UpdateWindowTitle(handHistoryData.GetWindowHandle(),
                                  fileName);
 
                 var converter = new HandHistories.Converters.IpokerConverter();
 
-                var result = converter.Convert(handHistoryData.QrBLotpXMnH());
+                var result = converter.Convert(handHistoryData.GetHandHistory());
 
                 var eventArgs =
                     new XmlDocumentSource
                         {
-                            Group = handHistoryData.QrBLotpXMnH()
+                            Group = handHistoryData.GetHandHistory()
                                                    .HandId.ToString(),
                             Document = result.ToHandHistoryXmlDocument(),
-                            Key = handHistoryData.QrBLotpXMnH()
+                            Key = handHistoryData.GetHandHistory()
                                                        .TableName
                         };
 
@@ -83,9 +83,9 @@ namespace HandHistoryExport
             {
                 LogProvider.Log.Error(this,
                                       string.Format(ResourceStrings.qrALHWsxR7x(33286),
-                                      handHistoryData.QrBLotpXMnH()
+                                      handHistoryData.GetHandHistory()
                                                      .HandId,
-                                      handHistoryData.xUWLoCmUfdp()),
+                                      handHistoryData.GetWindowHandle()),
                                       ex);
             }
         }

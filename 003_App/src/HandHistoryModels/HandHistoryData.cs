@@ -18,12 +18,12 @@ namespace HandHistoryModels
             this.windowHandle = windowHandle;
         }
 
-        public HandHistory QrBLotpXMnH()
+        public HandHistory GetHandHistory()
         {
             return handHistory;
         }
 
-        public IntPtr xUWLoCmUfdp()
+        public IntPtr GetWindowHandle()
         {
             return windowHandle;
         }

@@ -95,27 +95,27 @@ namespace WindowTitleSync
             {
                 // The name is cleaned before the title and the storage key are built, so both use
                 // the same cleaned name.
-                handHistoryData.QrBLotpXMnH().TableName = SanitizeTableName(
-                    handHistoryData.QrBLotpXMnH().TableName);
+                handHistoryData.GetHandHistory().TableName = SanitizeTableName(
+                    handHistoryData.GetHandHistory().TableName);
 
                 var title = BuildWindowTitle(handHistoryData);
 
-                UpdateWindowTitle(handHistoryData.xUWLoCmUfdp(), title);
+                UpdateWindowTitle(handHistoryData.GetWindowHandle(), title);
 
                 HandHistoryFormatter handHistoryFormatter = new HandHistoryFormatter();
-                var formattedHand = handHistoryFormatter.FormatHand(handHistoryData.QrBLotpXMnH());
+                var formattedHand = handHistoryFormatter.FormatHand(handHistoryData.GetHandHistory());
 
                 XmlDocumentSource xmlDocumentSource = new XmlDocumentSource();
                 // Records are grouped by hand id and keyed by the cleaned table name.
-                xmlDocumentSource.Group = handHistoryData.QrBLotpXMnH().HandId.ToString();
+                xmlDocumentSource.Group = handHistoryData.GetHandHistory().HandId.ToString();
                 xmlDocumentSource.Title = formattedHand;
-                xmlDocumentSource.Key = handHistoryData.QrBLotpXMnH().TableName;
+                xmlDocumentSource.Key = handHistoryData.GetHandHistory().TableName;
 
                 GetTableService().SaveDocument(xmlDocumentSource);
             }
             catch (System.Exception ex)
             {
-                LogProvider.Log.Error(this, $"Unable to upload winning handed: {handHistoryData.QrBLotpXMnH().HandId} -- {handHistoryData.xUWLoCmUfdp()}", ex);
+                LogProvider.Log.Error(this, $"Unable to upload winning handed: {handHistoryData.GetHandHistory().HandId} -- {handHistoryData.GetWindowHandle()}", ex);
             }
         }
 
@@ -200,23 +200,23 @@ namespace WindowTitleSync
         {
             var stringBuilder = new System.Text.StringBuilder();
 
-            if (handHistoryData.QrBLotpXMnH().GameDescription.IsTournament)
+            if (handHistoryData.GetHandHistory().GameDescription.IsTournament)
             {
-                stringBuilder.Append(handHistoryData.QrBLotpXMnH().GameDescription.Tournament.TournamentName);
-                stringBuilder.Append($@" ({handHistoryData.QrBLotpXMnH().GameDescription.Limit.SmallBlind} / {handHistoryData.QrBLotpXMnH().GameDescription.Limit.BigBlind}");
+                stringBuilder.Append(handHistoryData.GetHandHistory().GameDescription.Tournament.TournamentName);
+                stringBuilder.Append($@" ({handHistoryData.GetHandHistory().GameDescription.Limit.SmallBlind} / {handHistoryData.GetHandHistory().GameDescription.Limit.BigBlind}");
 
-                if (handHistoryData.QrBLotpXMnH().GameDescription.Limit.IsAnteTable)
+                if (handHistoryData.GetHandHistory().GameDescription.Limit.IsAnteTable)
                 {
-                    stringBuilder.Append($@" {{{handHistoryData.QrBLotpXMnH().GameDescription.Limit.Ante}}}");
+                    stringBuilder.Append($@" {{{handHistoryData.GetHandHistory().GameDescription.Limit.Ante}}}");
                 }
 
-                stringBuilder.Append(")" + handHistoryData.QrBLotpXMnH().GameDescription.Tournament.TournamentId + "\r\n");
+                stringBuilder.Append(")" + handHistoryData.GetHandHistory().GameDescription.Tournament.TournamentId + "\r\n");
                 return stringBuilder.ToString();
             }
-            string gameTypeName = HandHistoryFormatter.GetGameTypeName(handHistoryData.QrBLotpXMnH().GameDescription.GameType);
+            string gameTypeName = HandHistoryFormatter.GetGameTypeName(handHistoryData.GetHandHistory().GameDescription.GameType);
 
-            return $"{handHistoryData.QrBLotpXMnH().TableName}{Environment.NewLine}" +
-                   $"({handHistoryData.QrBLotpXMnH().GameDescription.Limit.SmallBlind}/{handHistoryData.QrBLotpXMnH().GameDescription.Limit.BigBlind}) {gameTypeName}";
+            return $"{handHistoryData.GetHandHistory().TableName}{Environment.NewLine}" +
+                   $"({handHistoryData.GetHandHistory().GameDescription.Limit.SmallBlind}/{handHistoryData.GetHandHistory().GameDescription.Limit.BigBlind}) {gameTypeName}";
         }
 
         /// <summary>
