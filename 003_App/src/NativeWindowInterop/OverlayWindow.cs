@@ -24,7 +24,7 @@ internal class OverlayWindow : IDisposable {
         // Repeated calls do nothing, and the handle is zeroed so it is never passed twice.
         if (!this.disposed) {
             if (handle != IntPtr.Zero) {
-                NativeMethods.lTbCnPbXBX(this.handle);
+                NativeMethods.DestroyWindow(this.handle);
                 this.handle = IntPtr.Zero;
             }
 
@@ -34,17 +34,17 @@ internal class OverlayWindow : IDisposable {
 
     public OverlayWindow(string className, string title, IntPtr parent, uint style, uint exStyle, Point location, Size size) {
         NativeMethods.WindowClass windowClass = new NativeMethods.WindowClass {
-            xNFLrWQNllR = className,
-            cOLLrqfZ79t = Marshal.GetFunctionPointerForDelegate(windowProc)
+            lpszClassName = className,
+            lpfnWndProc = Marshal.GetFunctionPointerForDelegate(windowProc)
         };
         // The error is read straight after this call so no later call can overwrite it.
-        var atom = NativeMethods.eSLC6GL8Th(ref windowClass);
+        var atom = NativeMethods.RegisterClass(ref windowClass);
         var lastError = Marshal.GetLastWin32Error();
 
         // A zero atom is tolerated only when the error is 1410; any other failure throws.
         if (atom == 0 && lastError != 1410)
             throw new Exception(StringResources.ResourceStrings.qrALHWsxR7x(22510));
-        handle = NativeMethods.f1hCArNprd(exStyle, className, title, style, location.X, location.Y, size.Width, size.Height, parent, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
+        handle = NativeMethods.CreateWindowEx(exStyle, className, title, style, location.X, location.Y, size.Width, size.Height, parent, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
     }
 
     public IntPtr Handle() {
@@ -52,7 +52,7 @@ internal class OverlayWindow : IDisposable {
     }
 
     private static IntPtr WindowProc(IntPtr hWnd, uint message, IntPtr wParam, IntPtr lParam) {
-        return NativeMethods.tbMCJ0UdtY(hWnd, message, wParam, lParam);
+        return NativeMethods.DefWindowProc(hWnd, message, wParam, lParam);
     }
 
     public WindowProcDelegate GetWindowProc() {
