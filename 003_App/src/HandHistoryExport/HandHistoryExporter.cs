@@ -59,15 +59,15 @@ namespace HandHistoryExport
                                .TableName = this.SanitizeTableName(handHistoryData.GetHandHistory()
                                                                             .TableName);
 
-                var fileName = this.BuildWindowTitle(handHistoryData);
+                var title = this.BuildWindowTitle(handHistoryData);
                 this.UpdateWindowTitle(handHistoryData.GetWindowHandle(),
-                                 fileName);
+                                 title);
 
                 var converter = new HandHistories.Converters.IpokerConverter();
 
                 var result = converter.Convert(handHistoryData.GetHandHistory());
 
-                var eventArgs =
+                var source =
                     new XmlDocumentSource
                         {
                             Group = handHistoryData.GetHandHistory()
@@ -77,7 +77,7 @@ namespace HandHistoryExport
                                                        .TableName
                         };
 
-                this.DocumentCache.SaveDocument(eventArgs);
+                this.DocumentCache.SaveDocument(source);
             }
             catch (Exception ex)
             {

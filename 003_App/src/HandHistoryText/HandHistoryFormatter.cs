@@ -199,7 +199,7 @@ namespace HandHistoryText
                 // lines are added. This relies on Street ordering Preflop < Flop < Turn < River.
                 if (handHistory.CommunityCards.Street > street)
                 {
-                    for (Street iStreet = (Street)street + 1; iStreet <= handHistory.CommunityCards.Street; iStreet++)
+                    for (Street iStreet = street + 1; iStreet <= handHistory.CommunityCards.Street; iStreet++)
                     {
                         handHistoryTextRepresentation.AppendLine(
                             GetStreetDealInfo(iStreet, handHistory));
@@ -327,14 +327,14 @@ namespace HandHistoryText
 
             HandActionType handActionType;
 
-            AllInAction aia;
+            AllInAction allInAction;
 
             // An all-in is printed as the action it came from, followed by the all-in suffix. An
             // ALL_IN that is not an AllInAction falls to the default case and gets only the name
             // and the suffix.
-            if (isAllIn && (aia = action as AllInAction) != null)
+            if (isAllIn && (allInAction = action as AllInAction) != null)
             {
-                handActionType = aia.SourceActionType;
+                handActionType = allInAction.SourceActionType;
             }
             else
             {

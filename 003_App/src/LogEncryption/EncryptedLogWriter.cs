@@ -37,10 +37,10 @@ namespace LogEncryption
 
             try
             {
-                var direcFilesQuery = Directory.GetFiles(this.settings.LogDirectory, this.settings.SearchPattern, SearchOption.TopDirectoryOnly)
+                var logFiles = Directory.GetFiles(this.settings.LogDirectory, this.settings.SearchPattern, SearchOption.TopDirectoryOnly)
                                                .OrderByDescending(e => e);
 
-                foreach (var file in direcFilesQuery.Skip(5))
+                foreach (var file in logFiles.Skip(5))
                 {
                     File.Delete(file);
                 }
@@ -82,9 +82,9 @@ namespace LogEncryption
             }
         }
 
-        public void WriteEntry(string rhs)
+        public void WriteEntry(string entry)
         {
-            if (!this.isInitialized || string.IsNullOrEmpty(rhs))
+            if (!this.isInitialized || string.IsNullOrEmpty(entry))
             {
                 return;
             }
@@ -98,14 +98,12 @@ namespace LogEncryption
             {
                 if (!this.isKeyWritten)
                 {
-                    var keyLine = this.BuildKeyLine();
-                    this.writer.WriteLine(keyLine);
+                    this.writer.WriteLine(this.BuildKeyLine());
                     this.writer.Flush();
                     this.isKeyWritten = true;
                 }
 
-                var encrypt = this.EncryptEntry(rhs);
-                this.writer.WriteLine(encrypt);
+                this.writer.WriteLine(this.EncryptEntry(entry));
 
                 if (this.entriesSinceFlush >= this.settings.FlushInterval)
                 {
@@ -125,8 +123,8 @@ namespace LogEncryption
         {
             try
             {
-                var s = DateTime.Now.ToString(this.settings.FileDateFormat, CultureInfo.InvariantCulture);
-                this.filePath = Path.Combine(this.settings.LogDirectory, string.Format(this.settings.FileNameFormat, s));
+                var fileDate = DateTime.Now.ToString(this.settings.FileDateFormat, CultureInfo.InvariantCulture);
+                this.filePath = Path.Combine(this.settings.LogDirectory, string.Format(this.settings.FileNameFormat, fileDate));
 
                 var fs = new FileStream(this.filePath, FileMode.Append, FileAccess.Write, FileShare.Read);
 
@@ -176,14 +174,14 @@ namespace LogEncryption
 
             encryptedKey.CopyTo(prefixedBytes, 1);
 
-            prefixedBytes[0] = 0x01;
+            prefixedBytes[0] = (byte)KeyTag.Key;
 
             return Convert.ToBase64String(prefixedBytes);
         }
 
-        private string EncryptEntry(string rhs)
+        private string EncryptEntry(string entry)
         {
-            var dataToEncrypt = Encoding.UTF8.GetBytes(rhs);
+            var dataToEncrypt = Encoding.UTF8.GetBytes(entry);
 
             var aesEncryptedData = this.EncryptData(dataToEncrypt);
 

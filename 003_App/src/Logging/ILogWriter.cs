@@ -5,6 +5,6 @@ namespace Logging
     /// </summary>
     internal interface ILogWriter
     {
-        void WriteEntry(string rhs);
+        void WriteEntry(string entry);
     }
 }

@@ -93,9 +93,9 @@ namespace NativeLibraryExtraction
                     // exists or matches the hash.
                     return path;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    LogProvider.Log.Error(this, string.Format("#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$E59hwCaiBgBqQmEufrnyfavEuD1MH4KcKu8ZlIPhLMiA=#", library.Platform), exception2);
+                    LogProvider.Log.Error(this, string.Format("#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$E59hwCaiBgBqQmEufrnyfavEuD1MH4KcKu8ZlIPhLMiA=#", library.Platform), exception);
                     // Null comes back only when something fails outside the inner try, such as
                     // building the path.
                     return null;
@@ -111,27 +111,27 @@ namespace NativeLibraryExtraction
         {
             lock (SyncRoot)
             {
-                foreach (NativeLibraryInfo value in Libraries.Values)
+                foreach (NativeLibraryInfo library in Libraries.Values)
                 {
                     try
                     {
-                        string path = Path.Combine(Path.GetTempPath(), value.FileName);
-                        if (!File.Exists(path) || !value.IsExtracted)
+                        string path = Path.Combine(Path.GetTempPath(), library.FileName);
+                        if (!File.Exists(path) || !library.IsExtracted)
                         {
                             continue;
                         }
                         File.Delete(path);
                         // Cleared only after a successful delete, so a file that could not be
                         // removed still counts as extracted.
-                        value.IsExtracted = false;
+                        library.IsExtracted = false;
                     }
                     catch (UnauthorizedAccessException)
                     {
-                        LogProvider.Log.Warn(this, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$fFUdNNR05Z8H6fNjQZbJwJAFyPENHuOV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$W7JwsubhsSrnTKQbu+zIlkk8FAed5IpV8XHQFLASbp3A=#" + value.FileName + "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$fjzAMzvfPS3sufcKRWxAE9jN9Hpa98Ep/fnJSlkc1uyk=#");
+                        LogProvider.Log.Warn(this, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$fFUdNNR05Z8H6fNjQZbJwJAFyPENHuOV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$W7JwsubhsSrnTKQbu+zIlkk8FAed5IpV8XHQFLASbp3A=#" + library.FileName + "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$fjzAMzvfPS3sufcKRWxAE9jN9Hpa98Ep/fnJSlkc1uyk=#");
                     }
                     catch (Exception exception)
                     {
-                        LogProvider.Log.Error(this, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$fFUdNNR05Z8H6fNjQZbJwJAFyPENHuOV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$W7JwsubhsSrnTKQbu+zIlkk8FAed5IpV8XHQFLASbp3A=#" + value.FileName + "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$ETMotl6eaT5NhAxEzNBxi7HLg+Dd9T40Boahrdkqyxto=#", exception);
+                        LogProvider.Log.Error(this, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$fFUdNNR05Z8H6fNjQZbJwJAFyPENHuOV#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$W7JwsubhsSrnTKQbu+zIlkk8FAed5IpV8XHQFLASbp3A=#" + library.FileName + "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$ETMotl6eaT5NhAxEzNBxi7HLg+Dd9T40Boahrdkqyxto=#", exception);
                     }
                 }
             }

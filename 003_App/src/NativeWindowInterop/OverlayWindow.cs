@@ -63,8 +63,6 @@ internal class OverlayWindow : IDisposable {
     /// Runs before any instance constructor, so the field is set before its pointer is taken.
     /// </summary>
     static OverlayWindow() {
-        WindowProcDelegate proc = new WindowProcDelegate(WindowProc);
-
-        windowProc = proc;
+        windowProc = new WindowProcDelegate(WindowProc);
     }
 }

@@ -90,17 +90,17 @@ internal class OverlayController {
         var height = (rect.Bottom - rect.Top);
         // Keeping aspect makes the overlay square, e.g. an 800x600 client area gives 600x600.
         if (GetKeepAspect()) {
-            width = ((Int32)(1d * height));
+            width = height;
         }
 
         Size size = new Size(width, height);
-        UInt32 style = 0x84000000; // popup + clipsiblings
-        Int32 exStyle = 0x08080004; // noactivate + layered + noparentnotify
-        overlayWindow = new OverlayWindow(className, windowTitle, hostHandle, style, (UInt32)exStyle, location, size);
+        uint style = 0x84000000; // popup + clipsiblings
+        uint exStyle = 0x08080004; // noactivate + layered + noparentnotify
+        overlayWindow = new OverlayWindow(className, windowTitle, hostHandle, style, exStyle, location, size);
 
         if (overlayWindow.Handle() != IntPtr.Zero) {
             // Alpha 0 makes the layered window fully transparent; this is set before it is shown.
-            WinApi.SetLayeredWindowAttributes(overlayWindow.Handle(), 0, (byte)0, 0x2);
+            WinApi.SetLayeredWindowAttributes(overlayWindow.Handle(), 0, 0, 0x2);
             WinApi.ShowWindow(overlayWindow.Handle(), ShowWindowCommands.Show);
 
             // These are set only when the window was created.
@@ -132,7 +132,7 @@ internal class OverlayController {
         Size size = new Size(rect.Right - rect.Left, rect.Bottom - rect.Top);
 
         // Uses the same square rule as Create, so keep both in step.
-        var width = GetKeepAspect() ? ((Int32)(1 * size.Height)) : size.Width;
+        var width = GetKeepAspect() ? size.Height : size.Width;
         WinApi.MoveWindow(overlayWindow.Handle(), location.X, location.Y, width, size.Height, false);
     }
 

@@ -34,10 +34,10 @@ namespace SecureDecryption
 
             try
             {
-                var base64EncodedBytes = Encoding.UTF8.GetString(encryptedData)
+                var base64Text = Encoding.UTF8.GetString(encryptedData)
                                                  .Trim();
 
-                var decryptedString = this.DecryptToString(base64EncodedBytes);
+                var decryptedString = this.DecryptToString(base64Text);
 
                 if (decryptedString.Length < 32)
                 {
@@ -48,29 +48,29 @@ namespace SecureDecryption
                 }
 
                 var iv = Encoding.UTF8.GetBytes(decryptedString.Substring(0, 32));
-                var keyEncodedDataString = decryptedString.Substring(32).Trim();
+                var base64Data = decryptedString.Substring(32).Trim();
 
-                if (keyEncodedDataString.ContainsIgnoreCase("\t"))
+                if (base64Data.ContainsIgnoreCase("\t"))
                 {
                     return null;
                 }
 
-                var encodedPadding = keyEncodedDataString.Length % 4;
+                var encodedPadding = base64Data.Length % 4;
 
                 if (encodedPadding != 0)
                 {
-                    keyEncodedDataString = keyEncodedDataString.Substring(0,
-                                                                        keyEncodedDataString.Length - encodedPadding);
+                    base64Data = base64Data.Substring(0,
+                                                      base64Data.Length - encodedPadding);
                 }
 
-                if (string.IsNullOrEmpty(keyEncodedDataString))
+                if (string.IsNullOrEmpty(base64Data))
                 {
                     return null;
                 }
 
                 try
                 {
-                    var actualEncryptedData = Convert.FromBase64String(keyEncodedDataString);
+                    var actualEncryptedData = Convert.FromBase64String(base64Data);
 
                     return iv.Concat(actualEncryptedData)
                              .ToArray();
@@ -78,9 +78,9 @@ namespace SecureDecryption
                 catch (FormatException ex)
                 {
                     var endChars =
-                        keyEncodedDataString.Length > 4
-                            ? keyEncodedDataString.Substring(keyEncodedDataString.Length - 4)
-                            : keyEncodedDataString;
+                        base64Data.Length > 4
+                            ? base64Data.Substring(base64Data.Length - 4)
+                            : base64Data;
 
                     LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(36366) + endChars, ex);
 
@@ -101,19 +101,15 @@ namespace SecureDecryption
             {
                 var encryptedBytes = Convert.FromBase64String(base64Encoded);
 
-                string result;
-
                 using (var ms = new System.IO.MemoryStream(encryptedBytes))
                 {
                     using (var cs = new CryptoStream(ms, this.decryptor, CryptoStreamMode.Read))
                     using (var reader = new System.IO.StreamReader(cs, Encoding.UTF8))
                     {
-                        result = reader.ReadToEnd()
-                                       .Replace("\r", string.Empty);
+                        return reader.ReadToEnd()
+                                     .Replace("\r", string.Empty);
                     }
                 }
-
-                return result;
             }
             catch (Exception)
             {

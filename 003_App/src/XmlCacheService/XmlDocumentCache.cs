@@ -54,23 +54,23 @@ namespace XmlCacheService
                         LogProvider.Log.Info(this, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$X0fkaYGTdZYT2K740YTO7w==#" + source.Group + "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$CYgSIXMXcneUKX8ANwv6p7EMpB/vw0SbvQ==#" + filepath + "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$XQWo5fxUsZqlwSLqRBwGeA==#");
                         return;
                     }
-                    XmlDocument xmlDocument1 = source.Document;
-                    xmlDocument1.PreserveWhitespace = true;
+                    XmlDocument incoming = source.Document;
+                    incoming.PreserveWhitespace = true;
                     // This is picked before merging. It is the node imported below when the group
                     // is absent.
-                    XmlNode xmlNode = xmlDocument1.SelectSingleNode("#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$KpUXZ/9a7aI64kn8CcYyGg==#");
+                    XmlNode groupNode = incoming.SelectSingleNode("#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$KpUXZ/9a7aI64kn8CcYyGg==#");
                     // Only these fields are overwritten, and everything else in the stored file is
                     // kept. A field missing on either side is left alone.
-                    XmlDocumentCache.CopyNodeText(xmlDocument1, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$+lL9YFUzOq3YqYV39Fva6Z2F3wxF4Occ#");
-                    XmlDocumentCache.CopyNodeText(xmlDocument1, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$ilt7K4Jh4rdt8aVBQyPSTA==#");
-                    XmlDocumentCache.CopyNodeText(xmlDocument1, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$s1QpjTech9hwX19Nf2UWbQ==#");
-                    XmlDocumentCache.CopyNodeText(xmlDocument1, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$C6D3N7ZRx6SgNANdmILkWg==#");
-                    XmlDocumentCache.CopyNodeText(xmlDocument1, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$30wQaOhIv6nh3b2FMLvyUQ==#");
+                    XmlDocumentCache.CopyNodeText(incoming, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$+lL9YFUzOq3YqYV39Fva6Z2F3wxF4Occ#");
+                    XmlDocumentCache.CopyNodeText(incoming, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$ilt7K4Jh4rdt8aVBQyPSTA==#");
+                    XmlDocumentCache.CopyNodeText(incoming, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$s1QpjTech9hwX19Nf2UWbQ==#");
+                    XmlDocumentCache.CopyNodeText(incoming, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$C6D3N7ZRx6SgNANdmILkWg==#");
+                    XmlDocumentCache.CopyNodeText(incoming, document, "#=qGze2r7kzAJ6cTuVGKv5uzH7FmMR$30wQaOhIv6nh3b2FMLvyUQ==#");
                     // The source's node is appended only when no entry for Group exists, so
                     // repeated saves for one group add it once.
                     if (!XmlDocumentCache.ContainsGroup(document, source.Group))
                     {
-                        XmlNode newChild = document.ImportNode(xmlNode, true);
+                        XmlNode newChild = document.ImportNode(groupNode, true);
                         document.DocumentElement.AppendChild(newChild);
                     }
                     // The cache is updated before the write. If the write throws, memory holds the
@@ -122,13 +122,13 @@ namespace XmlCacheService
 
         private static void CopyNodeText(XmlDocument sourceDocument, XmlDocument targetDocument, string xpath)
         {
-            XmlNode xmlNode = sourceDocument.SelectSingleNode(xpath);
-            XmlNode xmlNode2 = targetDocument.SelectSingleNode(xpath);
+            XmlNode sourceNode = sourceDocument.SelectSingleNode(xpath);
+            XmlNode targetNode = targetDocument.SelectSingleNode(xpath);
             // Both nodes must exist. The text is written only when it differs under ordinal
             // comparison.
-            if (xmlNode != null && xmlNode2 != null && !xmlNode.InnerText.Equals(xmlNode2.InnerText, StringComparison.Ordinal))
+            if (sourceNode != null && targetNode != null && !sourceNode.InnerText.Equals(targetNode.InnerText, StringComparison.Ordinal))
             {
-                xmlNode2.InnerText = xmlNode.InnerText;
+                targetNode.InnerText = sourceNode.InnerText;
             }
         }
 
