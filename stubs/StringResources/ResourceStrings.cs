@@ -5,7 +5,7 @@ namespace StringResources
 
     public static class ResourceStrings
     {
-        public static string qrALHWsxR7x(int id)
+        public static string GetString(int id)
         {
             return id.ToString(CultureInfo.InvariantCulture);
         }

@@ -27,28 +27,28 @@ namespace HandHistoryExport
                 handHistoryData.GetHandHistory()
                                .GameDescription.Limit !=
                 null
-                    ? string.Format(ResourceStrings.qrALHWsxR7x(36054),
+                    ? string.Format(ResourceStrings.GetString(36054),
                                     handHistoryData.GetHandHistory()
                                                    .GameDescription.Limit.SmallBlind,
                                     handHistoryData.GetHandHistory()
                                                    .GameDescription.Limit.BigBlind)
-                    : ResourceStrings.qrALHWsxR7x(36040);
+                    : ResourceStrings.GetString(36040);
 
             return handHistoryData.GetHandHistory()
                                   .GameDescription !=
                    null &&
                    handHistoryData.GetHandHistory()
                                   .GameDescription.IsTournament
-                       ? string.Format(ResourceStrings.qrALHWsxR7x(36124),
+                       ? string.Format(ResourceStrings.GetString(36124),
                              handHistoryData.GetHandHistory()
                                             .TableName,
                              handHistoryData.GetWindowHandle(),
-                             blinds.Replace(ResourceStrings.qrALHWsxR7x(1164),
+                             blinds.Replace(ResourceStrings.GetString(1164),
                                                string.Empty))
                        : handHistoryData.GetHandHistory()
                                         .TableName +
                          " - " +
-                         blinds + ResourceStrings.qrALHWsxR7x(36086);
+                         blinds + ResourceStrings.GetString(36086);
         }
 
         public override void Import(HandHistoryData handHistoryData)
@@ -82,7 +82,7 @@ namespace HandHistoryExport
             catch (Exception ex)
             {
                 LogProvider.Log.Error(this,
-                                      string.Format(ResourceStrings.qrALHWsxR7x(33286),
+                                      string.Format(ResourceStrings.GetString(33286),
                                       handHistoryData.GetHandHistory()
                                                      .HandId,
                                       handHistoryData.GetWindowHandle()),

@@ -78,7 +78,7 @@ namespace LogEncryption
             }
             catch (Exception ex)
             {
-                LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(34934), ex);
+                LogProvider.Log.Error(this, ResourceStrings.GetString(34934), ex);
             }
         }
 
@@ -133,7 +133,7 @@ namespace LogEncryption
             }
             catch (Exception ex)
             {
-                LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(35018), ex);
+                LogProvider.Log.Error(this, ResourceStrings.GetString(35018), ex);
             }
         }
 
@@ -152,7 +152,7 @@ namespace LogEncryption
             }
             catch (Exception ex)
             {
-                LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(35128), ex);
+                LogProvider.Log.Error(this, ResourceStrings.GetString(35128), ex);
             }
             finally
             {

@@ -43,7 +43,7 @@ internal class OverlayWindow : IDisposable {
 
         // A zero atom is tolerated only when the error is 1410; any other failure throws.
         if (atom == 0 && lastError != 1410)
-            throw new Exception(StringResources.ResourceStrings.qrALHWsxR7x(22510));
+            throw new Exception(StringResources.ResourceStrings.GetString(22510));
         handle = NativeMethods.CreateWindowEx(exStyle, className, title, style, location.X, location.Y, size.Width, size.Height, parent, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
     }
 

@@ -42,7 +42,7 @@ namespace SecureDecryption
                 if (decryptedString.Length < 32)
                 {
                     LogProvider.Log.Error(
-                        this, string.Format(ResourceStrings.qrALHWsxR7x(36272), decryptedString.Length));
+                        this, string.Format(ResourceStrings.GetString(36272), decryptedString.Length));
 
                     return null;
                 }
@@ -82,14 +82,14 @@ namespace SecureDecryption
                             ? base64Data.Substring(base64Data.Length - 4)
                             : base64Data;
 
-                    LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(36366) + endChars, ex);
+                    LogProvider.Log.Error(this, ResourceStrings.GetString(36366) + endChars, ex);
 
                     return null;
                 }
             }
             catch (Exception ex)
             {
-                LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(36416), ex);
+                LogProvider.Log.Error(this, ResourceStrings.GetString(36416), ex);
 
                 return null;
             }
@@ -113,7 +113,7 @@ namespace SecureDecryption
             }
             catch (Exception)
             {
-                LogProvider.Log.Error(this, ResourceStrings.qrALHWsxR7x(36472));
+                LogProvider.Log.Error(this, ResourceStrings.GetString(36472));
 
                 return null;
             }

@@ -5,9 +5,9 @@ namespace StringTable;
 /// </summary>
 internal class TextResources {
     public static string GetDefaultTitle() {
-        return StringResources.ResourceStrings.qrALHWsxR7x(22576);
+        return StringResources.ResourceStrings.GetString(22576);
     }
     public static string GetClassName() {
-        return StringResources.ResourceStrings.qrALHWsxR7x(22630);
+        return StringResources.ResourceStrings.GetString(22630);
     }
 }
