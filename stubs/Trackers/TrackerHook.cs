@@ -1,4 +1,4 @@
-// Stand-in for the PT4 or HM2 program that a database hook is installed into; compiled into 003_App.
+// Stand-in for the PT4 or HM2 program that a database hook is installed into; compiled into App.
 // It only remembers, in memory, whether its hook is installed.
 namespace Trackers
 {

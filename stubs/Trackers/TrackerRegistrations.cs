@@ -1,4 +1,4 @@
-// Stand-in for the registrations made in the PT4 and HM2 programs; compiled into 003_App.
+// Stand-in for the registrations made in the PT4 and HM2 programs; compiled into App.
 // It keeps what is registered in memory.
 namespace Trackers
 {
